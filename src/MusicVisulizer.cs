@@ -209,10 +209,12 @@ public class MusicVisulizer : MonoBehaviour
                 break;
         }
 
-        // After the last answer index equals audioClips.Length - 1, so this reads one past the end
-        // and throws; Result has already started the fanfare by then.
-        audioSource.clip = audioClips[index + 1];
-        audioSource.Play();
+        // After the last answer there is no next clip: the fanfare that Result started plays on.
+        if (index + 1 < audioClips.Length)
+        {
+            audioSource.clip = audioClips[index + 1];
+            audioSource.Play();
+        }
     }
 
     void ChangeSoundBack()
@@ -287,8 +289,11 @@ public class MusicVisulizer : MonoBehaviour
                 slizerin -= 1;
                 break;
         }
-        audioSource.clip = audioClips[index + 1];
-        audioSource.Play();
+        if (index + 1 < audioClips.Length)
+        {
+            audioSource.clip = audioClips[index + 1];
+            audioSource.Play();
+        }
     }
 
     #endregion
