@@ -61,8 +61,9 @@ public static class Scenes
 
     static AudioClip Tone(string name, int bin)
     {
-        var clip = AudioClip.Create(name, 3 * 44100, 1, 44100, false);
-        clip.SetData(Enumerable.Range(0, 3 * 44100).Select(i => 0.5f * MathF.Sin(2 * MathF.PI * bin * i / 2048)).ToArray(), 0);
+        var length = 3 * 44100;
+        var clip = AudioClip.Create(name, length, 1, 44100, false);
+        clip.SetData(Enumerable.Range(0, length).Select(i => 0.5f * MathF.Sin(2 * MathF.PI * bin * i / 2048)).ToArray(), 0);
         return clip;
     }
 }
