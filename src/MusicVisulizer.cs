@@ -101,17 +101,18 @@ public class MusicVisulizer : MonoBehaviour
     {
         audioSource.clip = audioClips[0];
         audioSource.Play();
+        isChek = true;
     }
 
     private void Update()
     {
         Visulization();
-        if (Input.GetKeyDown(KeyCode.LeftArrow))
+        if (isChek && Input.GetKeyDown(KeyCode.LeftArrow))
         {
             ChangeSoundForth(); //1 - й ответ = +1 
         }
 
-        if (Input.GetKeyDown(KeyCode.RightArrow))
+        if (isChek && Input.GetKeyDown(KeyCode.RightArrow))
         {
             ChangeSoundBack(); //2-ой Ответ= -1
         }
